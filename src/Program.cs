@@ -12,9 +12,11 @@ namespace firmarFEL
 
             string VERSION = "2019-01-30";//yyyy-MM-dd
 
-            // args[0] is read before any check, so running with no arguments throws before
-            // anything else happens.
-            if (args[0] == "version")
+            if (args.Length == 0)
+            {
+                System.Console.WriteLine("Uso: firmarFEL version | params.txt");
+            }
+            else if (args[0] == "version")
             {
                 System.Console.WriteLine(VERSION);
             }

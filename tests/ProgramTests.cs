@@ -6,16 +6,18 @@ using Xunit;
 
 public class ProgramTests
 {
-    static void Run(string arg) =>
-        typeof(Firma.FirmaDocumento).Assembly.EntryPoint.Invoke(null, new object[] { new[] { arg } });
+    static void Run(params string[] args) =>
+        typeof(Firma.FirmaDocumento).Assembly.EntryPoint.Invoke(null, new object[] { args });
 
     [Fact]
-    public void VersionPrintsDate()
+    public void PrintsVersionOrUsage()
     {
         var salida = new StringWriter();
         Console.SetOut(salida);
         Run("version");
         Assert.Equal("2019-01-30", salida.ToString().Trim());
+        Run();
+        Assert.Contains("Uso:", salida.ToString());
     }
 
     [Fact]
